@@ -1,0 +1,76 @@
+using UnityEngine;
+using PelbeLor.Library.Unity;
+using PelbeLor;
+
+public class UIFail : UIBase
+{
+    private UILabel m_lbStage;
+    private UILabel m_lbFail;
+    
+    /// <summary>
+    /// The screen is turned off first, so the banner-hide check no longer sees an active fail
+    /// screen.
+    /// </summary>
+    public override void Close()
+    {
+        gameObject.SetActive(false);
+        DRABEROAdManager.Instance.HideAdMobBanner();
+        TMonoSingleton<GameManager>.Instance.DeleteStage();
+        TMonoSingleton<GameManager>.Instance.DeleteDieEffect();
+        TMonoSingleton<GameManager>.Instance.ChangeState(GameManager.State.kWait);
+    }
+    public override void Initialize()
+    {
+        m_lbStage = transform.Find("LbStage").GetComponent<UILabel>();
+    }
+    public void Open(int stage)
+    {
+        checkInitialize();
+
+        if (UIManager.Instance.UIExit.IsActive())
+        {
+            UIManager.Instance.UIExit.ObjectSet(false);
+        }
+        if (UIManager.Instance.UIPause.IsActive())
+        {
+            UIManager.Instance.UIPause.ObjectSet(false);
+        }
+
+        // Each fail counts toward the interstitial term, with no rate-dialog exception.
+        DRABEROAdManager.Instance.ShowAdMobInterstisial();
+        DRABEROAdManager.Instance.ShowAdMobBanner();
+        
+        gameObject.SetActive(true);
+        m_lbStage.text = @"STAGE" + stage;
+    }
+    public void OnClickRetry()
+    {
+        if (TMonoSingleton<GameManager>.Instance.isAdWait)
+        {
+            return;
+        }
+
+        Close();
+        TMonoSingleton<GameManager>.Instance.Restart();
+    }
+    public void OnClickBackStage()
+    {
+        if (TMonoSingleton<GameManager>.Instance.isAdWait)
+        {
+            return;
+        }
+
+        Close();
+        TMonoSingleton<GameManager>.Instance.Stop();
+    }
+    public override bool OnBackPressed()
+    {
+        if (IsActive())
+        {
+            OnClickBackStage();
+            return true;
+        }
+
+        return false;
+    }
+}
