@@ -204,6 +204,7 @@ public class GameManager : PelbeLor.Library.Unity.TMonoSingleton<GameManager>
 
 			return;
 		}
+		UIManager.Instance.UIStage.Close();
 
 		// Attempts count only for stages beyond the last cleared one.
 		if(stage > UserManager.Instance.LastClearStage())

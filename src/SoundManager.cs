@@ -2,6 +2,15 @@ using UnityEngine;
 using System.Collections.Generic;
 using PelbeLor;
 
+public enum SoundFxType
+{
+	kFx1,
+	kFx2,
+	kFx3,
+	kFx4,
+	kFx5,
+}
+
 public class SoundManager : PelbeLor.Library.Unity.TMonoSingleton<SoundManager>
 {
 	Dictionary<SoundFxType, AudioSource> m_fxMap;

@@ -28,7 +28,6 @@ public class UIBtStage : MonoBehaviour
         }
 
         SoundManager.Instance.PlayFx(SoundFxType.kFx3);
-        UIManager.Instance.UIStage.Close();
         GameManager.Instance.StartStage(m_stage);
     }
 }
