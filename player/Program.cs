@@ -114,9 +114,11 @@ public static class Program
 			Console.WriteLine("msg: " + root.Find("Msg/Label").GetComponent<UILabel>().text);
 		}
 		Stage stage = UnityEngine.Object.FindObjectsOfType<Stage>().FirstOrDefault();
-		Console.WriteLine(string.Format("state {0}, stage {1}, scroll {2}, attempts {3}, cleared {4}",
+		Block1 block = UnityEngine.Object.FindObjectsOfType<Block1>().FirstOrDefault();
+		Console.WriteLine(string.Format("state {0}, stage {1}, scroll {2}, block x {3}, attempts {4}, cleared {5}",
 			GameManager.Instance.GetState(), GameManager.Instance.GetCurrentStage(),
 			stage == null ? "-" : stage.transform.position.y.ToString("0.00"),
+			block == null ? "-" : block.transform.position.x.ToString("0.00"),
 			UserManager.Instance.TotalAttemtps, UserManager.Instance.LastClearStage()));
 		Console.WriteLine("ads showing: " + (AdState.Showing.Count == 0 ? "none" : string.Join(", ", AdState.Showing)));
 	}

@@ -124,7 +124,7 @@ public static class Scene
 	}
 
 	/// <summary>Stage-local height of Block1; the finish line lies 6 beyond it.</summary>
-	public const float BlockY = 3f;
+	public const float BlockY = 5.5f;
 
 	static GameObject prefab(string name)
 	{
