@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -34,6 +35,39 @@ public static class Player
 			Program.Run(line);
 		}
 		return Take();
+	}
+
+	/// <summary>From the title: the stage select, stage N's button (page 1), then the opening fade.</summary>
+	public static string Play(int stage)
+	{
+		return Run("click UITitle OnClickBtStart", "click UIStage/BtStage" + stage + " OnClickBt", "wait 2");
+	}
+
+	/// <summary>
+	/// Holds just before the block reaches the character and lets go once the block has crossed the
+	/// path and is heading away, then lets the stage run to its finish line.
+	/// </summary>
+	public static string HoldThrough()
+	{
+		Block1 block = UnityEngine.Object.FindObjectsOfType<Block1>().Single();
+		Transform character = UnityEngine.Object.FindObjectsOfType<Character>().Single().transform;
+		while (block.transform.position.y - character.position.y > 0.6f)
+		{
+			EngineHost.Frame();
+		}
+		Program.Run("press");
+		float x = block.transform.position.x;
+		while (!(Math.Abs(x) > 1f && Math.Abs(x) < 1.5f && x * block.m_speedX > 0))
+		{
+			EngineHost.Frame();
+			x = block.transform.position.x;
+		}
+		return Run("release", "wait 2");
+	}
+
+	public static T Find<T>() where T : UnityEngine.Object
+	{
+		return UnityEngine.Object.FindObjectsOfType<T>().FirstOrDefault();
 	}
 
 	public static string Take()
