@@ -62,7 +62,7 @@ public static class Player
 			EngineHost.Frame();
 			x = block.transform.position.x;
 		}
-		return Run("release", "wait 2");
+		return Run("release", "wait 2.5");
 	}
 
 	public static T Find<T>() where T : UnityEngine.Object
