@@ -63,6 +63,14 @@ public class UIFail : UIBase
         Close();
         TMonoSingleton<GameManager>.Instance.Stop();
     }
+    /// <summary>
+    /// Depth 2 puts this screen above the game bar, which stays open under it, so back leaves
+    /// the stage instead of pausing it.
+    /// </summary>
+    public override int GetDepth()
+    {
+        return 2;
+    }
     public override bool OnBackPressed()
     {
         if (IsActive())
