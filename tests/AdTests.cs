@@ -89,7 +89,8 @@ public class AdTests
 
 		DRABEROAdManager.Instance.ShowRewardVideo(results.Add);
 		RewardBasedVideoAd.Instance.Close(false, false);
-		Assert.False(RewardBasedVideoAd.Instance.IsLoaded());
+		Assert.True(RewardBasedVideoAd.Instance.IsLoaded());
+		DRABEROAdManager.Instance.ShowRewardVideo(results.Add);
 		DRABEROAdManager.Instance.ShowRewardVideo(results.Add);
 
 		Assert.Contains("msg: AD Not Ready", Player.Run("show"));
@@ -121,6 +122,9 @@ public class AdTests
 		Assert.Contains("bottom banner", AdState.Showing);
 		DRABEROAdManager.Instance.ActivateNoAds();
 		Assert.Empty(AdState.Showing);
+		DRABEROAdManager.Instance.ShowAdmobIntertitialNow();
+		Assert.Empty(AdState.Showing);
+		Assert.Equal(1f, AudioListener.volume);
 
 		Player.Start(fresh: false);
 

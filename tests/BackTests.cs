@@ -111,8 +111,18 @@ public class BackTests
 		Assert.Contains("[social] leaderboard UI", Player.Run("click UIGameService OnClickBtLeaderboard"));
 		Assert.Contains("[social] achievements UI", Player.Run("click UIGameService OnClickBtAcheievement"));
 		Social.localUser.authenticated = false;
+		Social.localUser.cancelSignIn = true;
 		GameServiceManager.Instance.Initialize();
-		Assert.Contains("[social] signed in", Player.Run("click UIGameService OnClickBtLeaderboard"));
+		string cancelled = Player.Run("click UIGameService OnClickBtLeaderboard", "click UIGameService OnClickBtAcheievement");
+		Assert.DoesNotContain("leaderboard UI", cancelled);
+		Assert.DoesNotContain("achievements UI", cancelled);
+		Social.localUser.cancelSignIn = false;
+		string signIn = Player.Run("click UIGameService OnClickBtAcheievement");
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(signIn, "achievements UI"));
+		Assert.True(GameServiceManager.Instance.isConnected);
+		signIn = Player.Run("click UIGameService OnClickBtLeaderboard");
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(signIn, "leaderboard UI"));
+		Assert.DoesNotContain("signed in", signIn);
 
 		Assert.Contains("ads showing: none", Player.Run("back", "show"));
 	}

@@ -15,6 +15,14 @@ public class StartTests
 		Assert.Contains("[ads] bottom banner loaded", start);
 		Assert.Contains("[ads] interstitial loaded", start);
 		Assert.True(GameServiceManager.Instance.isConnected);
+		GameServiceManager.Instance.Initialize();
+		Assert.True(GameServiceManager.Instance.isConnected);
+		GameServiceManager.Instance.SubmitScore(7);
+		GameServiceManager.Instance.IncrementAchievement(50f);
+		string reports = Player.Take();
+		Assert.Contains("[social] score 7 to ", reports);
+		Assert.Contains("[social] achievement ", reports);
+		Assert.DoesNotContain("refused", reports);
 		Assert.NotNull(Player.Find<PurchaseManager>());
 		Assert.NotNull(Player.Find<ShareManager>());
 		Assert.Equal(1.25f, Player.Find<GameMain>().m_uiCamera.orthographicSize);

@@ -37,6 +37,29 @@ public class TouchTests
 	}
 
 	[Fact]
+	public void ACallbackMayRemoveOrAddTouchObjects()
+	{
+		Player.Start();
+		Player.Play(1);
+		touchObject<TouchAllObject>("Low", 1, false);
+		TouchAllObject high = touchObject<TouchAllObject>("High", 5, false);
+		high.SetCallbackFunction((phase, pos) =>
+		{
+			if (phase == TouchPhase.Began)
+			{
+				GameObject.Find("Low").SetActive(false);
+				touchObject<TouchAllObject>("Added", 3, false);
+			}
+		});
+		Player.Run("press");
+
+		m_touched.Clear();
+		Player.Run("release");
+		Assert.Equal(new[] { "Added Ended" }, m_touched);
+		Assert.False(GameManager.Instance.IsStop());
+	}
+
+	[Fact]
 	public void ColliderObjectTakesOnlyTouchesInsideItsCollider()
 	{
 		Player.Start();

@@ -311,11 +311,16 @@ namespace PelbeLor
             admobInterstitialView.LoadAd(request);
         }
         /// <summary>
-        /// Shows at once, skipping the load, stage, count and time checks. Audio stays muted until
-        /// the close handler runs.
+        /// Shows at once, skipping the stage, count and time checks. Nothing is shown while ads are
+        /// off or no interstitial is loaded; else audio stays muted until the close handler runs.
         /// </summary>
         public void ShowAdmobIntertitialNow()
         {
+            if (IsUseAD == false || !m_isInterstitalLoaded)
+            {
+                return;
+            }
+
             // 음소거
             UnityEngine.AudioListener.volume = 0;
 
@@ -447,6 +452,8 @@ namespace PelbeLor
             else
             {
                 isClose = true;
+
+                LoadRewardVideo();
             }
 
             // 음소거 해제

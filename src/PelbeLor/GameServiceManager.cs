@@ -8,6 +8,8 @@ namespace PelbeLor
         bool m_isConnected = false;
         const string m_kGooglePlayLoginSuccessKey = "GooglePlaySuccess";
         const string m_kGooglePlayLoginTryKey = "GooglePlayTry";
+        const string m_kDefaultLeaderboardId = "YOUR_LEADERBOARD_ID";
+        const string m_kDefaultAchievementId = "YOUR_ACHIEVEMENT_ID";
         public bool isConnected
         {
             get { return m_isConnected; }
@@ -24,12 +26,11 @@ namespace PelbeLor
         }
 
         /// <summary>
-        /// Asks for sign-in only when not yet signed in; when already signed in the flag stays
-        /// false, so reports are skipped.
+        /// Asks for sign-in only when not yet signed in; a user already signed in is connected.
         /// </summary>
         override public void Initialize()
         {
-            m_isConnected = false;
+            m_isConnected = Social.localUser.authenticated;
             if (!Social.localUser.authenticated)
             {
                 Social.localUser.Authenticate((bool suc) => 
@@ -68,7 +69,7 @@ namespace PelbeLor
                 return;
             }
 
-            Social.ReportProgress(string.Empty, per, (bool suc) =>
+            Social.ReportProgress(m_kDefaultAchievementId, per, (bool suc) =>
             {
                 if (suc)
                 {
@@ -84,7 +85,7 @@ namespace PelbeLor
                 return;
             }
 
-            Social.ReportScore((long)score, string.Empty, (bool suc) =>
+            Social.ReportScore((long)score, m_kDefaultLeaderboardId, (bool suc) =>
             {
                 if (suc)
                 {
@@ -110,8 +111,7 @@ namespace PelbeLor
         }
 
         /// <summary>
-        /// When not connected it starts sign-in and also shows the UI at once, so after a
-        /// successful sign-in it is shown twice.
+        /// When not connected it starts sign-in and shows the UI only after a successful sign-in.
         /// </summary>
         public void ShowLeaderBoardsUI()
         {
@@ -121,9 +121,11 @@ namespace PelbeLor
                 {
                     if(suc)
                     {
+                        m_isConnected = true;
                         Social.ShowLeaderboardUI();
                     }
                 });
+                return;
             }
             
             Social.ShowLeaderboardUI();
@@ -136,10 +138,11 @@ namespace PelbeLor
                 Social.localUser.Authenticate((bool suc) => {
                     if (suc)
                     {
-                       
+                        m_isConnected = true;
                         Social.ShowAchievementsUI();
                     }
                 });
+                return;
             }
 
             Social.ShowAchievementsUI();

@@ -94,10 +94,11 @@ namespace PelbeLor
                     pos.z = Camera.main.nearClipPlane;
                     Vector3 searchPoint = Camera.main.ScreenToWorldPoint(pos);
                     searchPoint.z = 0.0f;
-                    foreach (var info in m_touchObjectList)
+                    foreach (var info in m_touchObjectList.ToArray())
                     {
                         // Delivery stops at the first object that takes the touch and is forcing.
                         // Objects that take it without forcing let it pass to lower priorities.
+                        // A copy is walked, since a callback may add or remove touch objects.
                         if (info.NotifyTouch(phase, searchPoint) && info.IsForce())
                         {
                             break;
