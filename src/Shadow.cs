@@ -30,7 +30,7 @@ public class Shadow : MonoBehaviour {
 
         Vector3 pos = this.transform.position;
         // Moves down by the game speed each frame, not scaled by frame time.
-        pos.y -= PelbeLor.Library.Unity.TMonoSingleton<GameManager>.Instance.GetSpeed();
+        pos.y -= GameManager.Instance.GetSpeed();
         this.transform.position = pos;
 
         if (m_updateTime > m_liveTime)

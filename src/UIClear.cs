@@ -19,9 +19,9 @@ public class UIClear : UIBase
     {
         gameObject.SetActive(false);
         DRABEROAdManager.Instance.HideAdMobBanner();
-        TMonoSingleton<GameManager>.Instance.DeleteStage();
-        TMonoSingleton<GameManager>.Instance.DeleteDieEffect();
-        TMonoSingleton<GameManager>.Instance.ChangeState(GameManager.State.kWait);
+        GameManager.Instance.DeleteStage();
+        GameManager.Instance.DeleteDieEffect();
+        GameManager.Instance.ChangeState(GameManager.State.kWait);
     }
     public void Open(int stage)
     {
@@ -38,8 +38,8 @@ public class UIClear : UIBase
 
         // On every tenth stage, until a rating has been recorded, the rate dialog takes the place
         // of the interstitial.
-        if (PelbeLor.Library.Unity.TMonoSingleton<GameManager>.Instance.GetCurrentStage() != 0 && 
-            PelbeLor.Library.Unity.TMonoSingleton<GameManager>.Instance.GetCurrentStage() % 10 == 0 &&
+        if (GameManager.Instance.GetCurrentStage() != 0 && 
+            GameManager.Instance.GetCurrentStage() % 10 == 0 &&
             !UnityEngine.PlayerPrefs.HasKey("m_kRatePrefsKey"))
         {
             UIManager.Instance.UIRate.Open();
@@ -58,23 +58,23 @@ public class UIClear : UIBase
     public void OnClickNextStage()
     {
         // Clicks are ignored while an interstitial is open, until it closes.
-        if (TMonoSingleton<GameManager>.Instance.isAdWait)
+        if (GameManager.Instance.isAdWait)
         {
             return;
         }
 
         Close();
-        TMonoSingleton<GameManager>.Instance.StartNextStage();
+        GameManager.Instance.StartNextStage();
     }
     public void OnClickBackStage()
     {
-        if (TMonoSingleton<GameManager>.Instance.isAdWait)
+        if (GameManager.Instance.isAdWait)
         {
             return;
         }
 
         Close();
-        TMonoSingleton<GameManager>.Instance.Stop();
+        GameManager.Instance.Stop();
     }
     public override bool OnBackPressed()
     {

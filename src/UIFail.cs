@@ -15,9 +15,9 @@ public class UIFail : UIBase
     {
         gameObject.SetActive(false);
         DRABEROAdManager.Instance.HideAdMobBanner();
-        TMonoSingleton<GameManager>.Instance.DeleteStage();
-        TMonoSingleton<GameManager>.Instance.DeleteDieEffect();
-        TMonoSingleton<GameManager>.Instance.ChangeState(GameManager.State.kWait);
+        GameManager.Instance.DeleteStage();
+        GameManager.Instance.DeleteDieEffect();
+        GameManager.Instance.ChangeState(GameManager.State.kWait);
     }
     public override void Initialize()
     {
@@ -45,23 +45,23 @@ public class UIFail : UIBase
     }
     public void OnClickRetry()
     {
-        if (TMonoSingleton<GameManager>.Instance.isAdWait)
+        if (GameManager.Instance.isAdWait)
         {
             return;
         }
 
         Close();
-        TMonoSingleton<GameManager>.Instance.Restart();
+        GameManager.Instance.Restart();
     }
     public void OnClickBackStage()
     {
-        if (TMonoSingleton<GameManager>.Instance.isAdWait)
+        if (GameManager.Instance.isAdWait)
         {
             return;
         }
 
         Close();
-        TMonoSingleton<GameManager>.Instance.Stop();
+        GameManager.Instance.Stop();
     }
     /// <summary>
     /// Depth 2 puts this screen above the game bar, which stays open under it, so back leaves

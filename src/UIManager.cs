@@ -152,7 +152,7 @@ public class UIManager :  PelbeLor.Library.Unity.TMonoSingleton<UIManager>
             }
         }
 
-        if(PelbeLor.Library.Unity.TMonoSingleton<UIManager>.Instance.UITitle.IsActive())
+        if(UIManager.Instance.UITitle.IsActive())
         {
             m_uiExit.Open();
         }
@@ -164,9 +164,9 @@ public class UIManager :  PelbeLor.Library.Unity.TMonoSingleton<UIManager>
     /// </summary>
     public void OnApplicationPauseCallback(bool pauseStatus)
     {
-        if (PelbeLor.Library.Unity.TMonoSingleton<GameManager>.Instance.GetState() == GameManager.State.kGame && !UIClear.IsActive() && !UIFail.IsActive())
+        if (GameManager.Instance.GetState() == GameManager.State.kGame && !UIClear.IsActive() && !UIFail.IsActive())
         {
-            PelbeLor.Library.Unity.TMonoSingleton<GameManager>.Instance.Pause();
+            GameManager.Instance.Pause();
         }
     }
 

@@ -110,36 +110,36 @@ public class UserManager : PelbeLor.Library.Unity.TMonoSingleton<UserManager>
         {
             m_userProperty.clearList.Add(stage);
             saveProperty();
-            PelbeLor.Library.Unity.TMonoSingleton<PelbeLor.GameServiceManager>.Instance.SubmitScore("YOUR_LEADERBOARD_ID_CLEARED_STAGE", stage);
+            PelbeLor.GameServiceManager.Instance.SubmitScore("YOUR_LEADERBOARD_ID_CLEARED_STAGE", stage);
 
             if (stage == LogicConstants.kMaxStage)
             {
-                PelbeLor.Library.Unity.TMonoSingleton<PelbeLor.GameServiceManager>.Instance.SubmitScore("YOUR_LEADERBOARD_ID_TOTAL_ATTEMPTS", m_userProperty.totalAttempts);
+                PelbeLor.GameServiceManager.Instance.SubmitScore("YOUR_LEADERBOARD_ID_TOTAL_ATTEMPTS", m_userProperty.totalAttempts);
             }
 
             if (stage >= 10 )
             {
-                PelbeLor.Library.Unity.TMonoSingleton<PelbeLor.GameServiceManager>.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_10", 100.0f);
+                PelbeLor.GameServiceManager.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_10", 100.0f);
             }
 
             if (stage >= 25)
             {
-                PelbeLor.Library.Unity.TMonoSingleton<PelbeLor.GameServiceManager>.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_25", 100.0f);
+                PelbeLor.GameServiceManager.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_25", 100.0f);
             }
 
             if (stage >= 50)
             {
-                PelbeLor.Library.Unity.TMonoSingleton<PelbeLor.GameServiceManager>.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_50", 100.0f);
+                PelbeLor.GameServiceManager.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_50", 100.0f);
             }
 
             if (stage >= 75)
             {
-                PelbeLor.Library.Unity.TMonoSingleton<PelbeLor.GameServiceManager>.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_75", 100.0f);
+                PelbeLor.GameServiceManager.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_75", 100.0f);
             }
 
             if (stage >= 100)
             {
-                PelbeLor.Library.Unity.TMonoSingleton<PelbeLor.GameServiceManager>.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_100", 100.0f);
+                PelbeLor.GameServiceManager.Instance.IncrementAchievement("YOUR_ACHIEVEMENT_ID_STAGE_100", 100.0f);
             }
 
         }

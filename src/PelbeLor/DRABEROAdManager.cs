@@ -284,14 +284,14 @@ namespace PelbeLor
         {
             m_isInterstitalLoaded = false;
             // Releases the result-screen buttons, which ignore clicks while isAdWait is set.
-            PelbeLor.Library.Unity.TMonoSingleton<GameManager>.Instance.isAdWait = false;
+            GameManager.Instance.isAdWait = false;
             
             UnityEngine.MonoBehaviour.print("OnAdmobIntertitialClosed event received.");
             admobInterstitialView.Destroy();
             InitAdmobInterstitialAd();
 
             // 음소거 해제
-            UnityEngine.AudioListener.volume = (PelbeLor.Library.Unity.TMonoSingleton<OptionManager>.Instance.SoundEnable) ? 1 : 0;
+            UnityEngine.AudioListener.volume = (OptionManager.Instance.SoundEnable) ? 1 : 0;
         }
 
         bool m_isInterstitalLoaded;
@@ -344,7 +344,7 @@ namespace PelbeLor
             }
 
             // No interstitials until the last cleared stage is 5 or higher.
-            if (PelbeLor.Library.Unity.TMonoSingleton<UserManager>.Instance.LastClearStage() < 5)
+            if (UserManager.Instance.LastClearStage() < 5)
             {
                 return;
             }
@@ -366,7 +366,7 @@ namespace PelbeLor
 
             // Stamps and saves the show time and resets the count before showing. isAdWait blocks
             // the result buttons until the close.
-            PelbeLor.Library.Unity.TMonoSingleton<GameManager>.Instance.isAdWait = true;
+            GameManager.Instance.isAdWait = true;
             m_lastAdMobInterstisialTime = System.DateTime.UtcNow;
             UnityEngine.PlayerPrefs.SetInt(m_lastAdMobInterstisialTimeKey, PelbeLor.Library.Utility.ConvertToUnixTimestamp(m_lastAdMobInterstisialTime));
             m_admobInterstitialRequestCount = 0;
@@ -457,7 +457,7 @@ namespace PelbeLor
             }
 
             // 음소거 해제
-            UnityEngine.AudioListener.volume = (PelbeLor.Library.Unity.TMonoSingleton<OptionManager>.Instance.SoundEnable) ? 1 : 0;
+            UnityEngine.AudioListener.volume = (OptionManager.Instance.SoundEnable) ? 1 : 0;
         }
         private void AdmobRewardVideo_OnAdRewarded(object sender, Reward e)
         {

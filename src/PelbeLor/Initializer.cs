@@ -47,14 +47,14 @@ namespace PelbeLor
         void initDefaultManager()
         {
            
-            PelbeLor.Library.Unity.TMonoSingleton<GameServiceManager>.Create();
-            PelbeLor.Library.Unity.TMonoSingleton<PurchaseManager>.Create();
-            PelbeLor.Library.Unity.TMonoSingleton<SystemManager>.Create();
-            PelbeLor.Library.Unity.TMonoSingleton<OptionManager>.Create();
-            PelbeLor.Library.Unity.TMonoSingleton<ShareManager>.Create();
-            PelbeLor.Library.Unity.TMonoSingleton<DRABEROAdManager>.Create();
+            GameServiceManager.Create();
+            PurchaseManager.Create();
+            SystemManager.Create();
+            OptionManager.Create();
+            ShareManager.Create();
+            DRABEROAdManager.Create();
 
-            PelbeLor.Library.Unity.TMonoSingleton<DRABEROAdManager>.Instance.InitAdMob();
+            DRABEROAdManager.Instance.InitAdMob();
         }
     }
 }

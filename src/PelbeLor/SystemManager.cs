@@ -73,7 +73,7 @@ namespace PelbeLor
                 if (delayTime <= System.DateTime.UtcNow &&
                     Input.GetKey(KeyCode.Escape))
                 {
-                    if (PelbeLor.Library.Unity.TMonoSingleton<DRABEROAdManager>.Instance.OnBackPressed() == false)
+                    if (DRABEROAdManager.Instance.OnBackPressed() == false)
                     {
                         if (m_onBackPressCallback != null)
                         {
