@@ -25,7 +25,7 @@ public class Block1 : MonoBehaviour
 			return;
 		}
 
-		float screenWidth = (float)Screen.width;
+		float screenWidth = Screen.width;
 
 		Vector3 pos = transform.position;
 		float dir = m_speedX > 0 ? 1 : -1;

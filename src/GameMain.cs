@@ -32,9 +32,9 @@ public class GameMain : MonoBehaviour
 	void autoSetResolution()
 	{
 		// Height over width, matching defaultRatio, which is also height over width.
-		float width = (float)Screen.height;
-		float height = (float)Screen.width;
-		float scrRatio = width / height;
+		float height = Screen.height;
+		float width = Screen.width;
+		float scrRatio = height / width;
 		float defaultRatio = defaultResolution.y / defaultResolution.x;
 
 		if (scrRatio > defaultRatio)

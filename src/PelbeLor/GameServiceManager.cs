@@ -85,7 +85,7 @@ namespace PelbeLor
                 return;
             }
 
-            Social.ReportScore((long)score, m_kDefaultLeaderboardId, (bool suc) =>
+            Social.ReportScore(score, m_kDefaultLeaderboardId, (bool suc) =>
             {
                 if (suc)
                 {
@@ -101,7 +101,7 @@ namespace PelbeLor
                 return;
             }
 
-            Social.ReportScore((long)score, id, (bool suc) =>
+            Social.ReportScore(score, id, (bool suc) =>
             {
                 if (suc)
                 {
