@@ -9,7 +9,7 @@ public class Character : MonoBehaviour
 	float m_shadowTime = 0.1f;
 
 	Animator m_ani;
-	CircleCollider2D radius;
+	CircleCollider2D m_circleCollider;
 
 	string m_strStop;
 	string m_strEnd;
@@ -19,7 +19,7 @@ public class Character : MonoBehaviour
 
 	void Awake()
 	{
-		radius = GetComponent<CircleCollider2D> ();
+		m_circleCollider = GetComponent<CircleCollider2D> ();
 		m_ani = GetComponent<Animator>();
 		m_ani.enabled = false;
 		// Stages above 20 use the larger collider factor and the animation clips without the "7"
@@ -34,7 +34,7 @@ public class Character : MonoBehaviour
 		if (isAni) {
 			// Divides by the current scale so the collider keeps the same world size while the
 			// stop animation rescales the object.
-			radius.radius = 0.23f * (radSize / gameObject.transform.localScale.x);
+			m_circleCollider.radius = 0.23f * (radSize / gameObject.transform.localScale.x);
 		}
 
 		if (GameManager.Instance.IsStop () && !isAni) {

@@ -12,9 +12,9 @@ public class Stage : MonoBehaviour
 
 		// Searches every GameObject in the scene, not just this stage's children, so same-named
 		// objects elsewhere are recoloured too.
-		GameObject[] block = FindObjectsOfType<GameObject>();
+		GameObject[] objects = FindObjectsOfType<GameObject>();
 
-		foreach (var item in block) {
+		foreach (var item in objects) {
 			if ( item.name.Equals("Block1")) {
 				item.GetComponent<SpriteRenderer> ().color = color;
 			}
