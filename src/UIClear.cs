@@ -40,7 +40,7 @@ public class UIClear : UIBase
         // of the interstitial.
         if (GameManager.Instance.GetCurrentStage() != 0 && 
             GameManager.Instance.GetCurrentStage() % 10 == 0 &&
-            !UnityEngine.PlayerPrefs.HasKey("m_kRatePrefsKey"))
+            !UnityEngine.PlayerPrefs.HasKey(GameManager.m_kRatePrefsKey))
         {
             UIManager.Instance.UIRate.Open();
         }

@@ -1,14 +1,9 @@
 public class UIRate : UIBase
 {
-    public UIRate()
-    {
-
-    }
-
     public override void Close()
     {
         // Hides rather than destroys, so Open can show this instance again.
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public override void Initialize()
@@ -19,13 +14,13 @@ public class UIRate : UIBase
     public void Open()
     {
         checkInitialize();
-        base.gameObject.SetActive(true);
+        gameObject.SetActive(true);
     }
 
     public void OnClickYes()
     {
         // Records acceptance under this key before opening the rating page.
-        UnityEngine.PlayerPrefs.SetInt("m_kRatePrefsKey", 1);
+        UnityEngine.PlayerPrefs.SetInt(GameManager.m_kRatePrefsKey, 1);
         UnityEngine.Application.OpenURL("http://store.example/rate");
         Close();
     }

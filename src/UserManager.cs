@@ -167,7 +167,7 @@ public class UserManager : PelbeLor.Library.Unity.TMonoSingleton<UserManager>
         PlayerPrefs.SetInt("stageLock2", 1);
         PlayerPrefs.SetInt("stageLock3", 1);
         PlayerPrefs.SetInt("stageLock4", 1);
-        for(int i=0; i< 100; i++)
+        for(int i=0; i< LogicConstants.kMaxStage; i++)
         {
             ClearStage(i);
         }
